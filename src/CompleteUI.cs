@@ -11,10 +11,9 @@ public class CompleteUI : MonoBehaviour
 
     #region Methods
 
-    private void OnEnable()
+    private void Awake()
     {
-        // Adds a handler on every enable, so after repeated enables the firework is triggered more
-        // than once.
+        // Added once, so each opening plays the firework once however often the object is enabled.
         _panel.OnActive += () => { _firework.Play(); };
     }
     #endregion Methods

@@ -21,7 +21,7 @@ public class GameplayUI : MonoBehaviour
 
     #region Methods
 
-    private void OnEnable()
+    private void Awake()
     {
         // The hint countdown runs only while the gameplay panel is shown.
         _panel.OnActive += () => Singleton<HintController>.Instance.ActiveCountDown(true);

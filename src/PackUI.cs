@@ -26,7 +26,7 @@ public class PackUI : MonoBehaviour
     /// The content shows 0.25 seconds after the panel opens, after its animation, and the Try
     /// button only when a rewarded video is loaded.
     /// </summary>
-    private void OnEnable()
+    private void Awake()
     {
         _panel.OnActive += () =>
         {

@@ -16,7 +16,7 @@ public class RateUI : MonoBehaviour
 
     #region Methods
 
-    private void OnEnable()
+    private void Awake()
     {
         // The rate button is dimmed and unclickable in settings once rated.
         _setting.OnActive += () =>

@@ -17,7 +17,7 @@ public class ShopUI : MonoBehaviour
 
     #region Methods
 
-    private void OnEnable()
+    private void Awake()
     {
         _panel.OnActive += () => CheckHint(_videoHint);
     }

@@ -16,7 +16,7 @@ public class VideoHintUI : MonoBehaviour
 
     #region Methods
 
-    private void OnEnable()
+    private void Awake()
     {
         _panel.OnActive += () =>
         {

@@ -64,6 +64,9 @@ public class GameTests
     [Fact]
     public void GameplayOffersAVideoHintAfterSixtySecondsWithoutHints()
     {
+        // Disabled and enabled again, the gameplay UI still runs one clock.
+        GameObject.Find("Gameplay").SetActive(false);
+        GameObject.Find("Gameplay").SetActive(true);
         Assert.DoesNotContain("AddHint", Run("Pack.PlayLevel 0", "wait 59.9"));
         Assert.Contains("AddHint: active = true", Run("wait 0.2"));
         Assert.Contains("Hint = 2\nRewardTitle: text = Hint x2", Run("Gameplay.AddHint"));
