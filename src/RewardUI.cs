@@ -9,8 +9,8 @@ public class RewardUI : MonoBehaviour
     [SerializeField] private Text _title;
     [SerializeField] private Text _count;
     [SerializeField] private Image _hint;
-    [SerializeField] private UnityEngine.Sprite _countSprite;
-    [SerializeField] private UnityEngine.Sprite _maxSprite;
+    [SerializeField] private Sprite _countSprite;
+    [SerializeField] private Sprite _maxSprite;
 
     #endregion Variables
 
