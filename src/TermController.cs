@@ -17,7 +17,7 @@ public class TermController : MonoBehaviour
     }
 
     /// <summary>
-    /// Diable term panel and destroy TermController object
+    /// Disables the term panel and destroys the TermController object.
     /// </summary>
     public void Accept()
     {
